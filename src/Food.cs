@@ -27,22 +27,27 @@ public class Food : MonoBehaviour
         // Random.Range with ints excludes the upper bound, so each axis takes -9 through 8; y
         // stays 0 to match the snake's plane.
         Vector3 foodposition = new Vector3(Random.Range(-9,9), 0, Random.Range(-9,9));
-        while (foodposition == Snake.Instance.transform.position)
+        bool rerolled;
+        do
         {
-            foodposition = new Vector3(Random.Range(-9,9), 0, Random.Range(-9,9));
-            print("(Spawned On Snake)Changing position of food");
-        }
-
-        // Each body part is checked once in list order, so a reroll can land on a part already
-        // passed.
-        foreach (var item in Snake.Instance.bodyParts)
-        {
-            while (item.transform.position == foodposition)
+            rerolled = false;
+            while (foodposition == Snake.Instance.transform.position)
             {
                 foodposition = new Vector3(Random.Range(-9,9), 0, Random.Range(-9,9));
-                print("(Spawned On Snake Body) Changing position of food");
+                print("(Spawned On Snake)Changing position of food");
+            }
+
+            foreach (var item in Snake.Instance.bodyParts)
+            {
+                while (item.transform.position == foodposition)
+                {
+                    foodposition = new Vector3(Random.Range(-9,9), 0, Random.Range(-9,9));
+                    print("(Spawned On Snake Body) Changing position of food");
+                    rerolled = true;
+                }
             }
         }
+        while (rerolled);
         Instantiate(GameAssets.Instance.food, foodposition, Quaternion.identity);
     }
 }

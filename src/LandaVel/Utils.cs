@@ -33,10 +33,8 @@ public static class Utils
     {
         GameObject gameObject = new GameObject("WorldText", typeof(TextMesh));
         TextMesh textMesh = gameObject.GetComponent<TextMesh>();
-        gameObject.transform.position = position;
-        // Changes only the local copy, after the transform has already been set, so the text keeps
-        // the given z.
         position.z = 0;
+        gameObject.transform.position = position;
         textMesh.text = defaultText;
         textMesh.characterSize = textSize;
         // A large font with a small characterSize keeps the text sharp at world scale.
