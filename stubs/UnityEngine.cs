@@ -53,7 +53,7 @@ public class GameObject : Object
     {
         foreach (Component component in components)
         {
-            component.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(component, null);
+            component.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(component, null);
         }
     }
 }
