@@ -7,6 +7,7 @@ public class Snake : MonoBehaviour
 
     private const float snakeSpeed = 0.3f;
     private float snakeSpeedTimer;
+    private Quaternion stepRotation;
 
     public List<GameObject> bodyParts = new List<GameObject>();
     private List<Vector3> positions = new List<Vector3>();
@@ -38,27 +39,28 @@ public class Snake : MonoBehaviour
 
             // Moves one unit along the facing; the new head position goes to index 0, so
             // positions[i] is where the head stood i+1 steps ago.
+            stepRotation = transform.rotation;
             transform.position += transform.forward;
             positions.Insert(0, transform.position);
 
             snakeSpeedTimer = snakeSpeed;
         }
 
-        // Each turn is refused when the head faces the opposite way, so the snake cannot reverse
+        // Each turn is refused when the last step went the opposite way, so the snake cannot reverse
         // into itself.
-        if (Input.GetKeyDown(KeyCode.W) && transform.rotation != Quaternion.Euler(0f, 180f, 0f))
+        if (Input.GetKeyDown(KeyCode.W) && stepRotation != Quaternion.Euler(0f, 180f, 0f))
         {
             transform.rotation = Quaternion.Euler(0f, 0f, 0f);
         }
-        if (Input.GetKeyDown(KeyCode.S) && transform.rotation != Quaternion.Euler(0f, 0f, 0f))
+        if (Input.GetKeyDown(KeyCode.S) && stepRotation != Quaternion.Euler(0f, 0f, 0f))
         {
             transform.rotation = Quaternion.Euler(0f, 180f, 0f);
         }
-        if (Input.GetKeyDown(KeyCode.A) && transform.rotation != Quaternion.Euler(0f, 90f, 0f))
+        if (Input.GetKeyDown(KeyCode.A) && stepRotation != Quaternion.Euler(0f, 90f, 0f))
         {
             transform.rotation = Quaternion.Euler(0f, -90f, 0f);
         }
-        if (Input.GetKeyDown(KeyCode.D) && transform.rotation != Quaternion.Euler(0f, -90f, 0f))
+        if (Input.GetKeyDown(KeyCode.D) && stepRotation != Quaternion.Euler(0f, -90f, 0f))
         {
             transform.rotation = Quaternion.Euler(0f, 90f, 0f);
         }

@@ -45,6 +45,7 @@ public class Tests
     {
         Steps("sasd");
         Assert.Equal(new Vector3(-1, 0, 1), Head);
+        PlayerLoop.Frame(0.1f, KeyCode.W);
         Steps("w.");
         Assert.Equal(new Vector3(0, 0, 2), Head);
     }
