@@ -46,8 +46,8 @@ public class Snake : MonoBehaviour
             snakeSpeedTimer = snakeSpeed;
         }
 
-        // Each turn is refused when the last step went the opposite way, so the snake cannot reverse
-        // into itself.
+        // Each turn is refused when the last step went the opposite way, so the snake cannot
+        // reverse into itself.
         if (Input.GetKeyDown(KeyCode.W) && stepRotation != Quaternion.Euler(0f, 180f, 0f))
         {
             transform.rotation = Quaternion.Euler(0f, 0f, 0f);
