@@ -115,6 +115,7 @@ public struct Quaternion
 
 public static class Mathf
 {
+    public const float Rad2Deg = 57.29578f;
     public static float Atan2(float y, float x) => MathF.Atan2(y, x);
 }
 

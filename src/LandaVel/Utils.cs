@@ -14,9 +14,8 @@ public static class Utils
 
     public static float CalculateAngle2D(Vector2 startVector, Vector2 targetVector)
     {
-        // 57.29578 converts radians to degrees; the result is in -180 to 180, measured from the +x
-        // axis.
-        return Mathf.Atan2(targetVector.y - startVector.y, targetVector.x - startVector.x) * 57.29578f;
+        // The result is in degrees, -180 to 180, measured from the +x axis.
+        return Mathf.Atan2(targetVector.y - startVector.y, targetVector.x - startVector.x) * Mathf.Rad2Deg;
     }
 
     public static Collider2D MouseOverCollider(LayerMask _layerMask)
